@@ -104,7 +104,7 @@ public class LightTests : StageTest
         Run("click " + floor);
         Physics.Raycast(stage.mainCamera.ScreenPointToRay(new Vector3(640f, 220f, 0f)), out RaycastHit target);
         Vector3 expected = (target.point - light.lampAndBodyObj.position).normalized;
-        Assert.True((light.lampAndBodyObj.forward - expected).magnitude < 1e-4f);
+        Assert.True((light.lampAndBodyObj.rotation * Vector3.forward - expected).magnitude < 1e-4f);
         Assert.Equal(light.lampAndBodyObj.eulerAngles.y, light.trunionArm.eulerAngles.y, 3);
         Assert.Equal(0f, light.trunionArm.eulerAngles.z, 3);
         Run("LightsManager ResetRotationForSelectedLight");

@@ -163,19 +163,13 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 localEulerAngles
         {
             get => localRotation.eulerAngles;
             set => localRotation = Quaternion.Euler(value);
         }
-
-        public Vector3 forward => rotation * Vector3.forward;
 
         public void LookAt(Vector3 worldPosition)
         {

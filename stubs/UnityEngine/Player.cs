@@ -47,7 +47,7 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        public static IEnumerable<Component> SceneComponents() => roots.ToList().SelectMany(root => root.GetComponentsInHierarchy());
+        internal static IEnumerable<Component> SceneComponents() => roots.ToList().SelectMany(root => root.GetComponentsInHierarchy());
 
         internal static void AddToScene(GameObject root)
         {
