@@ -17,29 +17,35 @@ namespace UnityEngine.Events
         {
             foreach (Action call in calls)
             {
-                try
-                {
-                    call();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                }
+                Run(call);
+            }
+        }
+
+        internal static void Run(Action call)
+        {
+            try
+            {
+                call();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
     }
 
     public class UnityEvent<T0>
     {
-        UnityEvent calls = new UnityEvent();
-        T0 argument;
+        List<Action<T0>> calls = new List<Action<T0>>();
 
-        public void AddListener(Action<T0> call) => calls.AddListener(() => call(argument));
+        public void AddListener(Action<T0> call) => calls.Add(call);
 
         public void Invoke(T0 value)
         {
-            argument = value;
-            calls.Invoke();
+            foreach (Action<T0> call in calls)
+            {
+                UnityEvent.Run(() => call(value));
+            }
         }
     }
 }
