@@ -57,8 +57,6 @@ namespace UnityEngine
             }
             return copy;
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
