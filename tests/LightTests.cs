@@ -53,6 +53,7 @@ public class LightTests : StageTest
         Assert.Equal(8, lights.lightFixturesPool.Count);
         Assert.False(stage.inputManager.isTimeToAddLight);
         Assert.Null(lights.currentSelectedLight);
+        Assert.DoesNotContain("Exception", log.ToString());
         Run("AddLightButton OnPointerExit");
         Assert.Null(Selected);
         lights.willGrow = true;

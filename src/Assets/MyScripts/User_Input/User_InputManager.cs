@@ -16,6 +16,10 @@ public class User_InputManager : MonoBehaviour
     public void AddNewLightToStage()
     {
         LightsManager.theLightsManager.PopulateCurrentLightSelection();
+        if (LightsManager.theLightsManager.currentSelectedLight == null)
+        {
+            return;
+        }
         LightsManager.theLightsManager.AdjustVisibilityDuringMoveAndPlace(false);
         isTimeToAddLight = true;
     }

@@ -73,6 +73,10 @@ public class LightsManager : MonoBehaviour
     {
         ClearCurrentLightSelectionAndKeepInScene();
         currentSelectedLight = GetLightFixtureFromPool();
+        if (currentSelectedLight == null)
+        {
+            return;
+        }
         currentSelectedLightScript = currentSelectedLight.GetComponent<Source4_Behaviour>();
         ResetLightToDefaultParameters();
         currentSelectedLightScript.SetToHighlightedMaterial();
