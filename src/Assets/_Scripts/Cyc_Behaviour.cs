@@ -30,8 +30,8 @@ public class Cyc_Behaviour : MonoBehaviour
         currentBaseColor = cycRenderer.material.GetColor(baseColorRef);
         intensityCycTop = 50;
         intensityCycBottom = 50;
-        SetColorForCycTop(currentTopColor, "(Custom)");
-        SetColorForCycBottom(currentBottomColor, "(Custom)");
+        SetColorForCycTop(currentTopColor, TagsAndNames.colorNameCustom);
+        SetColorForCycBottom(currentBottomColor, TagsAndNames.colorNameCustom);
     }
 
     public float GetNormalizedValue(float value)

@@ -418,7 +418,7 @@ public class LightsManager : MonoBehaviour
         else
         {
             gelImageMainSelectionArea.color = Color.white;
-            colorNameTextUI.text = "(N/C)";
+            colorNameTextUI.text = TagsAndNames.colorNameNone;
         }
     }
 
@@ -449,23 +449,23 @@ public class LightsManager : MonoBehaviour
         {
             case 10:
                 highlightBeamSize10deg.SetActive(true);
-                selectedLightText.text = "Light 10<sup>o</sup>";
+                selectedLightText.text = TagsAndNames.light10degText;
                 break;
             case 19:
                 highlightBeamSize19deg.SetActive(true);
-                selectedLightText.text = "Light 19<sup>o</sup>";
+                selectedLightText.text = TagsAndNames.light19degText;
                 break;
             case 26:
                 highlightBeamSize26deg.SetActive(true);
-                selectedLightText.text = "Light 26<sup>o</sup>";
+                selectedLightText.text = TagsAndNames.light26degText;
                 break;
             case 36:
                 highlightBeamSize36deg.SetActive(true);
-                selectedLightText.text = "Light 36<sup>o</sup>";
+                selectedLightText.text = TagsAndNames.light36degText;
                 break;
             case 50:
                 highlightBeamSize50deg.SetActive(true);
-                selectedLightText.text = "Light 50<sup>o</sup>";
+                selectedLightText.text = TagsAndNames.light50degText;
                 break;
             default:
                 break;
@@ -505,13 +505,13 @@ public class LightsManager : MonoBehaviour
         {
             sliderIntensitySelected.value = cycBehaviourScript.intensityCycTop;
             ActivateCycUI(cycBehaviourScript.currentTopColor, cycBehaviourScript.currentTopColorName);
-            selectedLightText.text = "Cyc Top";
+            selectedLightText.text = TagsAndNames.cycTopText;
         }
         else if (cycBottomSelectionObj.activeInHierarchy)
         {
             sliderIntensitySelected.value = cycBehaviourScript.intensityCycBottom;
             ActivateCycUI(cycBehaviourScript.currentBottomColor, cycBehaviourScript.currentBottomColorName);
-            selectedLightText.text = "Cyc Bottom";
+            selectedLightText.text = TagsAndNames.cycBottomText;
         }
     }
 
@@ -542,7 +542,7 @@ public class LightsManager : MonoBehaviour
 
     public void SetValuesForGoboUI(int goboID, Sprite goboImage, string goboName)
     {
-        if (goboID == 0)
+        if (goboID == TagsAndNames.goboTypeNone)
         {
             SetSelectedLightGoboDefaultUI();
         }
@@ -560,41 +560,41 @@ public class LightsManager : MonoBehaviour
     {
         switch (goboID)
         {
-            case 0:
+            case TagsAndNames.goboTypeNone:
                 SetSelectedLightGoboDefaultUI();
                 break;
-            case 1:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteLeaves, "(Leaves)");
+            case TagsAndNames.goboTypeLeaves:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteLeaves, TagsAndNames.goboNameLeaves);
                 break;
-            case 2:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteStruts, "(Struts)");
+            case TagsAndNames.goboTypeStruts:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteStruts, TagsAndNames.goboNameStruts);
                 break;
-            case 3:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteWindow, "(Window)");
+            case TagsAndNames.goboTypeWindow:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteWindow, TagsAndNames.goboNameWindow);
                 break;
-            case 4:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteClouds, "(Clouds)");
+            case TagsAndNames.goboTypeClouds:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteClouds, TagsAndNames.goboNameClouds);
                 break;
-            case 5:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteBlobs, "(Blobs)");
+            case TagsAndNames.goboTypeBlobs:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteBlobs, TagsAndNames.goboNameBlobs);
                 break;
-            case 6:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteSlashes, "(Slashes)");
+            case TagsAndNames.goboTypeSlashes:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteSlashes, TagsAndNames.goboNameSlashes);
                 break;
-            case 7:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteTiles, "(Tiles)");
+            case TagsAndNames.goboTypeTiles:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteTiles, TagsAndNames.goboNameTiles);
                 break;
-            case 8:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteDots, "(Dots)");
+            case TagsAndNames.goboTypeDots:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteDots, TagsAndNames.goboNameDots);
                 break;
-            case 9:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteHatch, "(Hatch)");
+            case TagsAndNames.goboTypeHatch:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteHatch, TagsAndNames.goboNameHatch);
                 break;
-            case 10:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteCity, "(City)");
+            case TagsAndNames.goboTypeCity:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteCity, TagsAndNames.goboNameCity);
                 break;
-            case 11:
-                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteSticks, "(Sticks)");
+            case TagsAndNames.goboTypeSticks:
+                SetValuesForGoboUI(goboID, miscUIManagerScript.goboSpriteSticks, TagsAndNames.goboNameSticks);
                 break;
             default:
                 break;
@@ -605,7 +605,7 @@ public class LightsManager : MonoBehaviour
     {
         goboTypeInUseUI.SetActive(false);
         goboTypeNoneUI.SetActive(true);
-        goboSelectedNameText.text = "(Open)";
+        goboSelectedNameText.text = TagsAndNames.goboNameNone;
         goboSelectedParentUI.SetActive(true);
     }
 
@@ -615,7 +615,7 @@ public class LightsManager : MonoBehaviour
         SetBeamSizeHighLightsToAllOff();
         sliderBeamEdge.value = 0;
         SetColorForGelImageInMainSelectionAreaUI();
-        selectedLightText.text = "- - -";
+        selectedLightText.text = TagsAndNames.noLightsSelectedText;
         SetSelectedLightGoboDefaultUI();
     }
 

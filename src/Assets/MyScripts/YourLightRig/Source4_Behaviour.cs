@@ -162,8 +162,8 @@ public class Source4_Behaviour : MonoBehaviour
         lightBeamSize = lightBeamSizeDefault;
         lightBeamEdgeSoft = lightBeamSize;
         lightColor = lightColorDefault;
-        goboID = 0;
-        lightColorName = "(N/C)";
+        goboID = TagsAndNames.goboTypeNone;
+        lightColorName = TagsAndNames.colorNameNone;
         SetRotationToDefault();
 
 
