@@ -378,7 +378,7 @@ public class LightsManager : MonoBehaviour
     public void SetAmbientLightIntensityValueByQuickButton(int value)
     {
         float maxInt = sliderIntensityAmbient.maxValue;
-        float floatVal = (float)value * 0.01f;
+        float floatVal = value * 0.01f;
         sliderIntensityAmbient.value = maxInt * floatVal;
     }
 
@@ -404,7 +404,7 @@ public class LightsManager : MonoBehaviour
     public void SetSelectedLightIntensityValueByQuickButton(int value)
     {
         float maxInt = sliderIntensitySelected.maxValue;
-        float floatVal = (float)value * 0.01f;
+        float floatVal = value * 0.01f;
         sliderIntensitySelected.value = maxInt * floatVal;
     }
 

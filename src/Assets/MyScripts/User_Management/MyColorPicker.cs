@@ -25,7 +25,7 @@ public class MyColorPicker : MonoBehaviour, IPointerDownHandler, IPointerEnterHa
     private void Start()
     {
         swatchImage = GetComponent<Image>();
-        rectT = GetComponent<RectTransform>() as RectTransform;
+        rectT = GetComponent<RectTransform>();
         swatchWidth = swatchImage.sprite.texture.width;
         swatchHeight = swatchImage.sprite.texture.height;
 

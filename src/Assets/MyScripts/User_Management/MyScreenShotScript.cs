@@ -30,7 +30,7 @@ public class MyScreenShotScript : MonoBehaviour
 
     }   
 
-    public System.Collections.IEnumerator BeginScreenShot()
+    public IEnumerator BeginScreenShot()
     {
         yield return new WaitForEndOfFrame();
         int screenWidth = mainCam.pixelWidth;
